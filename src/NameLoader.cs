@@ -1,0 +1,16 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class NameLoader : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+
+        int myId = PlayerPrefs.GetInt("CarID");
+        int i = myId + 1;
+
+        // Shows the player name that Splash saves on first run.
+        GetComponent<Text>().text = PlayerPrefs.GetString("Player");
+
+	}
+}
