@@ -1,4 +1,3 @@
-using Assets.Scripts;
 using ChartboostSDK;
 using System.Collections;
 using UnityEngine;

@@ -43,10 +43,10 @@ public class MissionLoader : MonoBehaviour {
         {
             // Each mission type reads its own progress key, and a missing key reads as 0. The
             // value is read only once, in Start.
-            levelCounter = PlayerPrefs.GetInt("LevelNum1");
+            levelCounter = PlayerPrefs.GetInt("EpisodeLevelNum1");
         }else if (mission == MissionsType.missionS)
         {
-            levelCounter = PlayerPrefs.GetInt("LevelNum2");
+            levelCounter = PlayerPrefs.GetInt("EpisodeLevelNum2");
         }
 
     }

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class EnemyActions : MonoBehaviour
+{
+    public float sightDistance;
+}
