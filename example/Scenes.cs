@@ -28,6 +28,7 @@ public static class Scenes
     static void BuildMenu()
     {
         MainMenu menu = Script<MainMenu>("MainMenu");
+        menu.nameInput.AddComponent<InputField>();
         Script<TopBarScript>("TopBar").levelBar = Objects<Image>("levelBar", 2);
         Script<Chest>("Chest", typeof(Button));
         Script<PowerBar>("PowerBar");

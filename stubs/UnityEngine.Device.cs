@@ -107,7 +107,9 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int sleepTimeout = 2;
+        // Until the game asks otherwise, the device follows its own setting.
+        public static int sleepTimeout = SystemSetting;
+        internal const int SystemSetting = -2;
 
         public static void SetResolution(int width, int height, bool fullscreen)
         {

@@ -84,7 +84,7 @@ public abstract class GameTest
         EngineHost.RegisterResource("GameCamera", camera);
     }
 
-    static GameObject Car(string name)
+    protected static GameObject Car(string name)
     {
         GameObject car = EngineHost.Prefab(name);
         car.tag = "Player";
