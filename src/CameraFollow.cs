@@ -14,7 +14,7 @@ public class CameraFollow : MonoBehaviour
         offset = transform.position - target.position;
     }
 
-    void Update()
+    void LateUpdate()
     {
         if (target != null)
         {

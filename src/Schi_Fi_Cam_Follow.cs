@@ -14,7 +14,7 @@ public class Schi_Fi_Cam_Follow : MonoBehaviour
         offset = transform.position - target.position;
     }
 
-    void Update()
+    void LateUpdate()
     {
         if (target != null)
         {

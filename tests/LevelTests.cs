@@ -29,4 +29,38 @@ public class LevelTests : GameTest
         Assert.Equal(offset.z, (camera.position - car.transform.position).z, 3);
         Assert.True(GameObject.FindGameObjectsWithTag("Enemy")[0].transform.position.x < 30f);
     }
+
+    [Fact]
+    public void CutSceneLevelShowsItsObjectiveSkipsAfterItsTimeAndSpawnsWithBothCameras()
+    {
+        PlayerPrefs.SetInt("CarID", 1);
+        LevelManager1 manager = null;
+        Build(() =>
+        {
+            Scenes.Script<GameStateManager>("GameStateManager", typeof(AudioSource));
+            manager = Scenes.Script<LevelManager1>("LevelManager1");
+            manager.player = new[] { Car("Car0"), Car("Car1") };
+            manager.haveCutScene = true;
+            Scenes.Script<CameraFollow>("Camera");
+            Scenes.Script<Schi_Fi_Cam_Follow>("SciFiCamera").transform.position = new Vector3(0, 5, 0);
+        });
+        GameStateManager game = GameStateManager.instance;
+        Assert.True(game.gameObjectivePanelWithCutScene.activeSelf);
+        game.objectiveButtonSBG.SetActive(false);
+        Seconds(3.9f);
+        Assert.False(game.objectiveButtonSBG.activeSelf);
+        Seconds(0.2f);
+        Assert.True(game.objectiveButtonSBG.activeSelf);
+
+        manager.SpawnPlayer();
+        EngineHost.Step(0.05f);
+        Assert.True(manager.enemyWaveSystem.activeSelf);
+        Transform car = GameObject.FindGameObjectWithTag("Player").transform;
+        Assert.Equal("Car1(Clone)", car.name);
+        EngineHost.SetAxis("Vertical", 1f);
+        Seconds(1f);
+        Assert.Equal(car.position.z, Find<CameraFollow>().transform.position.z, 3);
+        Assert.Equal(car.position.z, Find<Schi_Fi_Cam_Follow>().transform.position.z, 3);
+        Assert.Equal(5f, Find<Schi_Fi_Cam_Follow>().transform.position.y, 3);
+    }
 }
