@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using UnityEngine.Purchasing;
 
@@ -19,14 +20,8 @@ public class PurchaseManager : MonoBehaviour
 
     public void BuyUnlockAll()
     {
-        AppStore.Buy(unlockAllProduct, paid =>
+        Buy(unlockAllProduct, menu =>
         {
-            MainMenu menu = FindObjectOfType<MainMenu>();
-            if (!paid)
-            {
-                menu.InappFailed();
-                return;
-            }
             menu.UnLockAllCharactersLevels();
             menu.YesUnlockAllPurchased();
         });
@@ -34,18 +29,29 @@ public class PurchaseManager : MonoBehaviour
 
     public void BuyNoAds()
     {
-        AppStore.Buy(noAdsProduct, paid =>
+        Buy(noAdsProduct, menu =>
         {
-            MainMenu menu = FindObjectOfType<MainMenu>();
-            if (!paid)
-            {
-                menu.InappFailed();
-                return;
-            }
             // Every ad call reads ShowAds; 3 turns them off.
             PlayerPrefs.SetInt("ShowAds", 3);
             AdsManager.instance.HideAdMobBanner();
             menu.YesNoAdsPurchased();
+        });
+    }
+
+    /// <summary>Asks the store; a paid product is delivered on the main menu, else its failed panel shows.</summary>
+    void Buy(string product, Action<MainMenu> deliver)
+    {
+        AppStore.Buy(product, paid =>
+        {
+            MainMenu menu = FindObjectOfType<MainMenu>();
+            if (paid)
+            {
+                deliver(menu);
+            }
+            else
+            {
+                menu.InappFailed();
+            }
         });
     }
 }
