@@ -157,9 +157,10 @@ public class CarSelect : MonoBehaviour
 			settingOn = false;
 			Lock.SetActive (false);
 			Buy.SetActive (false);
-			// ID is not updated in this branch, so this hides the car that was shown before, not
-			// the one at index.
+			// The car shown before is hidden, then ID takes the new index and its car stays shown.
 			guns[ID].SetActive (false);
+			ID = index;
+			guns[ID].SetActive (true);
 		} 
 		else 
 		{

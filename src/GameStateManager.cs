@@ -311,10 +311,10 @@ public class GameStateManager : MonoBehaviour
         }
 
         Debug.Log(PlayerPrefs.GetFloat("Stamina"));
-        // Each completion costs 0.2 stamina. From 1.0 it takes five completions to empty, and the
-        // clamp catches float rounding below zero.
+        // Each completion costs 0.2 stamina. From 1.0 it takes five completions to empty: the
+        // clamp stores 0 for anything below 0.01, which catches float rounding on either side of zero.
         PlayerPrefs.SetFloat("Stamina", PlayerPrefs.GetFloat("Stamina") - 0.2f);
-        if (PlayerPrefs.GetFloat("Stamina") < 0)
+        if (PlayerPrefs.GetFloat("Stamina") < 0.01f)
         {
             PlayerPrefs.SetFloat("Stamina", 0f);
         }

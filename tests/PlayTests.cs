@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 public class PlayTests : GameTest
@@ -82,6 +83,22 @@ public class PlayTests : GameTest
         Assert.True(game.levelCompletedScreen.activeSelf);
         Assert.Equal(3, PlayerPrefs.GetInt("EpisodeLevelNum1"));
         Assert.Equal(0f, PlayerPrefs.GetFloat("Stamina"));
+    }
+
+    [Fact]
+    public void FiveWinsFromFullStaminaEmptyTheBarAndTheNextLoadOpensTheResumeWindow()
+    {
+        StartLevel();
+        for (int win = 0; win < 5; win++)
+        {
+            GameStateManager.instance.OkButton();
+            EngineHost.PressKey(KeyCode.KeypadEnter);
+            EngineHost.Step(0.05f);
+            SceneManager.LoadScene("Game 1");
+            EngineHost.Step(0.05f);
+        }
+        Assert.Equal(0f, PlayerPrefs.GetFloat("Stamina"));
+        Assert.True(GameStateManager.instance.resumeWindow.activeSelf);
     }
 
     [Fact]

@@ -66,6 +66,23 @@ public class ShowroomTests : GameTest
     }
 
     [Fact]
+    public void PickingAnOwnedCarMakesItTheCarTheShowroomWorksFrom()
+    {
+        CarSelect car = OpenShowroom();
+        car.CustomCharacter(0);
+        Assert.True(car.guns[0].activeSelf);
+        car.CustomCharacter(2);
+        car.ResumeSelectedCharacters();
+        Assert.False(car.guns[0].activeSelf);
+        Assert.True(car.guns[2].activeSelf);
+        Assert.Equal(2, PlayerPrefs.GetInt("CarID"));
+        car.NextCar();
+        Assert.False(car.guns[1].activeSelf || car.guns[2].activeSelf);
+        Assert.True(car.guns[3].activeSelf);
+        Assert.Equal(3, PlayerPrefs.GetInt("CarID"));
+    }
+
+    [Fact]
     public void BuyingACarTooDearOpensTheShopElseTakesItsPrice()
     {
         CarSelect car = OpenShowroom();
