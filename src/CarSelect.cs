@@ -183,10 +183,11 @@ public class CarSelect : MonoBehaviour
 	{
 		for (int i = 0; i < guns.Length; i++) 
 		{
-			// Marks every car index as owned, then refreshes the lock and buy buttons for the car
-			// on show.
+			// Marks every car index as owned, then refreshes the lock icons and the lock and buy
+			// buttons for the car on show.
 			PlayerPrefs.SetInt ("Car" + i.ToString (), 3);
 		}
+		CheckForLocks();
 		if (PlayerPrefs.GetInt ("Car" + ID.ToString ()) == 3) 
 		{
 			Lock.SetActive (false);

@@ -18,8 +18,9 @@ public class Chest : MonoBehaviour
         ChestRect = GetComponent<RectTransform>();
         chestButton = GetComponent<Button>();
 
-        // Expects LastChestOpen to already hold a tick count written as text by ChestClick.
-        lastChestOpen = ulong.Parse(PlayerPrefs.GetString("LastChestOpen"));
+        // LastChestOpen holds a tick count written as text by ChestClick. Before the first click it
+        // is empty, lastChestOpen stays 0 and the chest is ready.
+        ulong.TryParse(PlayerPrefs.GetString("LastChestOpen"), out lastChestOpen);
 
         if (!IsChestReady())
         {
