@@ -12,7 +12,7 @@ public class AdsManager : MonoBehaviour
 {
     public static AdsManager instance;
 
-    /// <summary>What a rewarded video pays for. 4, 5 and 6 are passed as numbers by the screens.</summary>
+    /// <summary>What a rewarded video pays for.</summary>
     public enum Rewards
     {
         GameplayCoins,

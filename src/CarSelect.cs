@@ -426,7 +426,7 @@ public class CarSelect : MonoBehaviour
 		} 
 		else if (AdsManager.instance.rewardBasedVideo.IsLoaded ()) 
 		{
-			AdsManager.instance.ShowAdmobRewardBasedVideo (4);
+			AdsManager.instance.ShowAdmobRewardBasedVideo ((int)AdsManager.Rewards.CharacterSelectCoins);
 		}
 		else 
 		{

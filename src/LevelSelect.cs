@@ -138,7 +138,7 @@ using System.Collections;
          }
          else if (AdsManager.instance.rewardBasedVideo.IsLoaded())
          {
-         		AdsManager.instance.ShowAdmobRewardBasedVideo(6);
+         		AdsManager.instance.ShowAdmobRewardBasedVideo((int)AdsManager.Rewards.LevelSelectionCoins);
          }
          else
          {

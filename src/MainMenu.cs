@@ -158,7 +158,7 @@ public class MainMenu : MonoBehaviour
         }
         else if (AdsManager.instance.rewardBasedVideo.IsLoaded())
         {
-            AdsManager.instance.ShowAdmobRewardBasedVideo(5);
+            AdsManager.instance.ShowAdmobRewardBasedVideo((int)AdsManager.Rewards.MainMenuCoins);
         }
         else
         {
