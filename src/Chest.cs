@@ -50,7 +50,7 @@ public class Chest : MonoBehaviour
                 ulong m = diff / TimeSpan.TicksPerMillisecond;
                 // With msToWait 5000 and 1200 ms elapsed, 3.8 s remain and the label shows "0 h 0
                 // m 04 s".
-                float secondsLeft = (float)(msToWait - m) / 1000.0f;
+                float secondsLeft = (msToWait - m) / 1000.0f;
                 string r = "";
                 r += ((int)secondsLeft / 3600).ToString() + " h ";
                 secondsLeft -= ((int)secondsLeft / 3600) * 3600;
@@ -75,7 +75,7 @@ public class Chest : MonoBehaviour
     {
         ulong diff = ((ulong)DateTime.Now.Ticks) - lastChestOpen;
         ulong m = diff / TimeSpan.TicksPerMillisecond;
-        float secondsLeft = (float)(msToWait - m) / 1000.0f;
+        float secondsLeft = (msToWait - m) / 1000.0f;
 
         // A negative remainder means the cooldown has expired.
         if (secondsLeft < 0)

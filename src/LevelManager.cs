@@ -65,11 +65,10 @@
 				enemyWaveSystem.SetActive(true);
 			}
         }
- 		int index = PlayerPrefs.GetInt("CarID");
 		Debug.Log(PlayerPrefs.GetInt("CarID"));
          // "CarID" indexes player directly, so it must lie in 0..player.Length-1. An unset key
          // gives 0, the first car.
-         GameObject playerC = Instantiate(player[PlayerPrefs.GetInt("CarID")], spawnPoint.transform.position, spawnPoint.transform.rotation);
+         Instantiate(player[PlayerPrefs.GetInt("CarID")], spawnPoint.transform.position, spawnPoint.transform.rotation);
          // This runs after Instantiate so that FindObjectOfType can reach the newly spawned car's
          // PlayerMovement.
          FindObjectOfType <PlayerMovement>().MyStart();

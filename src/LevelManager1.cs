@@ -54,7 +54,7 @@
      {
  		spawnPoint.gameObject.SetActive(true);
  		int index = PlayerPrefs.GetInt("CarID");
-         GameObject playerC = Instantiate(player[index], spawnPoint.transform.position, spawnPoint.transform.rotation);
+         Instantiate(player[index], spawnPoint.transform.position, spawnPoint.transform.rotation);
          // Deferred so that both camera scripts can find the spawned car. A CameraFollow and a
          // Schi_Fi_Cam_Follow must both be in the scene.
          Invoke("method", 0);

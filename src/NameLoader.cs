@@ -6,9 +6,6 @@ public class NameLoader : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-        int myId = PlayerPrefs.GetInt("CarID");
-        int i = myId + 1;
-
         // Shows the player name that Splash saves on first run.
         GetComponent<Text>().text = PlayerPrefs.GetString("Player");
 

@@ -15,8 +15,7 @@ public class PowerBar : MonoBehaviour
 
 	void Start()
 	{
-		float stamina = PlayerPrefs.GetFloat("Stamina");
-		staminaImg.fillAmount = stamina;
+		staminaImg.fillAmount = PlayerPrefs.GetFloat("Stamina");
 	}
 
 	// Update is called once per frame
@@ -36,8 +35,7 @@ public class PowerBar : MonoBehaviour
 		// nothing refills, since one refill adds 0.2.
 		if (staminaImg.fillAmount <= 0.8f)
 		{
-			float stamina1 = PlayerPrefs.GetFloat("Stamina");
-			staminaImg.fillAmount = stamina1;
+			staminaImg.fillAmount = PlayerPrefs.GetFloat("Stamina");
 			// A refill just happened and "Ready" was shown, so the countdown text is skipped this
 			// frame.
 			if (IsChestReady())

@@ -33,7 +33,7 @@ public class TopBarScript : MonoBehaviour {
     {
         // The stored ID is zero-based. Adding 1 gives the level number, and dividing by 10 gives
         // the fill, e.g. ID 3 gives 4, which gives 0.4.
-        float bar = (float)PlayerPrefs.GetInt("EpisodeLevelIDOne") +1;
+        float bar = PlayerPrefs.GetInt("EpisodeLevelIDOne") +1;
         
         bar = (bar/ 100f) *10f;
 
