@@ -24,16 +24,16 @@ public class EnemyScript : MonoBehaviour
             panel.SetActive(true);
             objectiveTextTyper.StartTexting(mytext);
             check = true;
-            Invoke("panelmethod", 10f);
-            Invoke("method", 12f);
+            Invoke("HidePanel", 10f);
+            Invoke("CompleteLevel", 12f);
             cube.SetActive(true);
         }
     }
-    void method()
+    void CompleteLevel()
     {
         GameStateManager.instance.LevelCompleted();
     }
-    void panelmethod()
+    void HidePanel()
     {
         panel.SetActive(false);
     }

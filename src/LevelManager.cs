@@ -121,7 +121,7 @@
  		spawnPoint.gameObject.SetActive(true);
  		// A zero-delay Invoke defers CameraFollow.MyStart past this method. That gives the
  		// GameCamera created below time to exist before it is searched for.
- 		Invoke("method", 0);
+ 		Invoke("StartCameraFollow", 0);
          FindObjectOfType<InputManager>().MyStart();
          // createGameCamera was just set true, so only an existing CameraFollow stops a new camera
          // being loaded.
@@ -131,7 +131,7 @@
          }
      }
  
- 	void method()
+ 	void StartCameraFollow()
  	{
  				FindObjectOfType<CameraFollow>().MyStart();
  	}

@@ -57,13 +57,13 @@
          Instantiate(player[index], spawnPoint.transform.position, spawnPoint.transform.rotation);
          // Deferred so that both camera scripts can find the spawned car. A CameraFollow and a
          // Schi_Fi_Cam_Follow must both be in the scene.
-         Invoke("method", 0);
+         Invoke("StartCameraFollow", 0);
          FindObjectOfType <PlayerMovement>().MyStart();
  		enemyWaveSystem.SetActive(true);
  		
      }
  
- 	void method()
+ 	void StartCameraFollow()
  	{
  				FindObjectOfType<CameraFollow>().MyStart();
  				FindObjectOfType<Schi_Fi_Cam_Follow>().MyStart();

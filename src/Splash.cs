@@ -61,10 +61,10 @@ public class Splash : MonoBehaviour {
         loadingRadial.gameObject.SetActive(false);
         loadingText.gameObject.SetActive(false);
         // The scene switch waits startDelay seconds, 3 by default.
-        Invoke("Method", startDelay);
+        Invoke("LoadMainMenu", startDelay);
     }
 
-    void Method()
+    void LoadMainMenu()
     {
         loadingRadial.gameObject.SetActive(true);
         loadingText.gameObject.SetActive(true);
